@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
@@ -7,6 +8,7 @@ namespace Pjpg
 {
 	public class CommonMethod
 	{
+		public static string configFile = "pjpg.conf.xml";
 		public static string matchFileExt = "\\.jpg$|\\.ico$|\\.wmf$|\\.bmp$|\\.tif$|\\.tiff$|\\.png$|\\.jpeg$|\\.gif$";
 		/// <summary>
 		/// ファイルサイズを単位付きの表示に変換
@@ -172,8 +174,8 @@ namespace Pjpg
 			FileInfo info = new FileInfo(path);
 			// Each archive gets its own temp folder. A file already extracted there is returned
 			// without unpacking again.
-			string dir = Path.GetTempPath() + "Pjpg\\" + info.Name;
-			string afile = dir + "\\" + file;
+			string dir = Path.GetTempPath() + "Pjpg" + Path.DirectorySeparatorChar + info.Name;
+			string afile = dir + Path.DirectorySeparatorChar + file;
 			if(File.Exists(afile)) return afile;
 
 			if(info.Exists)
@@ -217,6 +219,57 @@ namespace Pjpg
 				return null;
 			}
 			return afile;
+		}
+
+		/// <summary>
+		/// パスの末尾に区切り文字を１つだけ付ける
+		/// </summary>
+		public static string chk_Sep(string path)
+		{
+			return path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+		}
+
+		/// <summary>
+		/// フォルダまたは圧縮ファイル内の画像を読み込む。sizeは一覧のサイズ（バイト）
+		/// </summary>
+		public static LoadedPicture loadPicture(string path, string file, int size)
+		{
+			LoadedPicture lp = new LoadedPicture();
+			string fPath = chk_Sep(path) + file;
+			FileInfo info = new FileInfo(path);
+			if(info.Exists)
+			{
+				//--- 圧縮ファイルの場合 ---
+				if(info.Extension.ToLower() == ".zip")
+				{
+					byte[] buff = new byte[size];
+					int time = 0;
+					int wSize = 0;
+					string cmdLine = ArchiveApi.replaceZipCmdLine("\"" + path + "\" \"" + file + "\"");
+					ArchiveApi.UnZipExtractMem(IntPtr.Zero, cmdLine, buff, size, ref time, IntPtr.Zero, ref wSize);
+					if(wSize <= 0) return lp;
+					lp.fSize = wSize;
+					lp.bmp = toBitmap(new MemoryStream(buff, 0, wSize));
+					return lp;
+				}
+				fPath = unArcFile(path, file);
+			}
+			if(fPath == null || !File.Exists(fPath)) return lp;
+
+			//--- ファイルをロックしないようにメモリに読み込む ---
+			byte[] data = File.ReadAllBytes(fPath);
+			lp.fSize = data.Length;
+			lp.bmp = toBitmap(new MemoryStream(data));
+			return lp;
+		}
+
+		private static Bitmap toBitmap(MemoryStream ms)
+		{
+			using(ms)
+			using(Image img = Image.FromStream(ms))
+			{
+				return new Bitmap(img);
+			}
 		}
 
 		public static void setMouseCombo(System.Windows.Forms.ComboBox cb)
