@@ -1718,7 +1718,7 @@ namespace Pjpg
 
 					ArrayList arrFile = new ArrayList();
 					ConfigForm cf = new ConfigForm();
-					string cfPath = Application.StartupPath + "\\pjpg.conf.xml";
+					string cfPath = Application.StartupPath + Path.DirectorySeparatorChar + "pjpg.conf.xml";
 					if(File.Exists(cfPath))
 					{
 						ConfXmlRW xmlRW = new ConfXmlRW();
@@ -1942,10 +1942,10 @@ namespace Pjpg
 					else
 					{
 						treeView1.SelectedNode = treeView1.Nodes[0];
-						search_BookmarkFile(treeView1.Nodes[0], f2.DirJ[f2.folCnt] + "\\", f2.alFile[f2.lCnt - f2.nCnt].ToString());
+						search_BookmarkFile(treeView1.Nodes[0], f2.DirJ[f2.folCnt] + Path.DirectorySeparatorChar, f2.alFile[f2.lCnt - f2.nCnt].ToString());
 						if(treeView1.Nodes[0].IsSelected)
 						{
-							search_BookmarkFile(treeView1.Nodes[0].Nodes[1], f2.DirJ[f2.folCnt] + "\\", f2.alFile[f2.lCnt - f2.nCnt].ToString());
+							search_BookmarkFile(treeView1.Nodes[0].Nodes[1], f2.DirJ[f2.folCnt] + Path.DirectorySeparatorChar, f2.alFile[f2.lCnt - f2.nCnt].ToString());
 						}
 					}
 
@@ -2019,7 +2019,7 @@ namespace Pjpg
 			//--- 設定ファイルの読み込み ---
 			try
 			{
-				string confPath = Application.StartupPath + "\\" + "pjpg.conf.xml";
+				string confPath = Application.StartupPath + Path.DirectorySeparatorChar + "pjpg.conf.xml";
 
 				if(File.Exists(confPath))
 				{
@@ -2099,12 +2099,12 @@ namespace Pjpg
 			refresh_TreeView();
 
 			//--- ファイルのブックマーク ---
-			search_BookmarkFile(treeView1.Nodes[0], cf.main_form_LastFolder + "\\", cf.main_form_LastFile);
+			search_BookmarkFile(treeView1.Nodes[0], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 			// When the search from the desktop node leaves the root selected, no match was found
 			// there. The same path is then searched under My Computer, the second child.
 			if(treeView1.Nodes[0].IsSelected)
 			{
-				search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + "\\", cf.main_form_LastFile);
+				search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 			}
 
 			// If no bookmarked file was found, the preview is turned on here and the current
@@ -2139,9 +2139,9 @@ namespace Pjpg
 						// Folders whose attributes include Hidden are left out of the tree.
 						if(dInfo.Attributes.ToString().IndexOf("Hidden") < 0)
 						{
-							string[] fn = dir.Split('\\');
+							string[] fn = dir.Split(Path.DirectorySeparatorChar);
 							TreeNode node = selectedNode.Nodes.Add(fn[fn.GetUpperBound(0)]);
-							node.Tag = node.Parent.Tag.ToString() + "\\" + node.Text;
+							node.Tag = node.Parent.Tag.ToString() + Path.DirectorySeparatorChar + node.Text;
 							node.ImageIndex = 2;
 							node.SelectedImageIndex = 3;
 							if(Directory.GetDirectories(dir).GetLength(0) > 0)
@@ -2382,7 +2382,7 @@ namespace Pjpg
 		private void listView1_DoubleClick(object sender, System.EventArgs e)
 		{
 			//--- ２回クリック ---
-			string tag = treeView1.SelectedNode.Tag.ToString() + "\\" + listView1.SelectedItems[0].Text;
+			string tag = treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar + listView1.SelectedItems[0].Text;
 			if(File.Exists(tag) || File.Exists(treeView1.SelectedNode.Tag.ToString()))
 			{
 				slideStart(3);	//3はＤｏｕｂｌｅＣｌｉｃｋからビューアを起動した場合のNOにしています
@@ -2609,7 +2609,7 @@ namespace Pjpg
 			{
 				// The current directory is moved back to the drive root, so the process does not
 				// keep the renamed folder as its working directory.
-				Directory.SetCurrentDirectory("\\");
+				Directory.SetCurrentDirectory(Path.DirectorySeparatorChar.ToString());
 				mniE_Delete.Shortcut = Shortcut.Del;
 			}
 		}
@@ -2701,7 +2701,7 @@ namespace Pjpg
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
-				else if(dropNode.Tag.ToString().IndexOf(tv_DropNode.Tag.ToString() + "\\") >= 0)
+				else if(dropNode.Tag.ToString().IndexOf(tv_DropNode.Tag.ToString() + Path.DirectorySeparatorChar) >= 0)
 				{
 					e.Effect = DragDropEffects.None;
 				}
@@ -2874,7 +2874,7 @@ namespace Pjpg
 				{
 					if(listView1.SelectedItems.Count != 0)
 					{
-						Process.Start(treeView1.SelectedNode.Tag.ToString() + "\\" + listView1.SelectedItems[0].Text);
+						Process.Start(treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar + listView1.SelectedItems[0].Text);
 					}
 				}
 				catch(System.Exception ex)
@@ -2910,7 +2910,7 @@ namespace Pjpg
 					treeView1.SelectedNode.Expand();
 					TreeNode node = new TreeNode();
 
-					string fTag = treeView1.SelectedNode.Tag.ToString() + "\\";
+					string fTag = treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar;
 					if(Directory.Exists(fTag + "新しいフォルダ"))
 					{
 						int i;
@@ -2972,10 +2972,10 @@ namespace Pjpg
 						cf.main_form_LastFile = "";
 					}
 					refresh_TreeView();
-					search_BookmarkFile(treeView1.Nodes[0], cf.main_form_LastFolder + "\\", cf.main_form_LastFile);
+					search_BookmarkFile(treeView1.Nodes[0], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 					if(treeView1.Nodes[0].IsSelected)
 					{
-						search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + "\\", cf.main_form_LastFile);
+						search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 					}
 				}
 				catch(System.Exception ex)
@@ -3111,7 +3111,7 @@ namespace Pjpg
 							return;
 						}
 
-						string fol = treeView1.SelectedNode.Tag.ToString() + "\\";
+						string fol = treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar;
 						Shell.SHFILEOPSTRUCT sfo;
 						foreach(ListViewItem li in listView1.SelectedItems)
 						{
@@ -3355,7 +3355,7 @@ namespace Pjpg
 			else if(sender == mniH_Index)
 			{
 				//--- ヘルプ ---
-				string helpPath = Application.StartupPath + "\\" + "PjpgHelp.chm";
+				string helpPath = Application.StartupPath + Path.DirectorySeparatorChar + "PjpgHelp.chm";
 				if(File.Exists(helpPath))
 				{
 					Process.Start(helpPath);
@@ -3390,10 +3390,10 @@ namespace Pjpg
 				cf.main_form_LastFile = bookmarkS.Substring(0, bookmarkS.IndexOf(" : "));
 
 				treeView1.SelectedNode = treeView1.Nodes[0];
-				search_BookmarkFile(treeView1.Nodes[0], cf.main_form_LastFolder + "\\", cf.main_form_LastFile);
+				search_BookmarkFile(treeView1.Nodes[0], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 				if(treeView1.Nodes[0].IsSelected)
 				{
-					search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + "\\", cf.main_form_LastFile);
+					search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 				}
 			}
 			catch(System.Exception ex)
@@ -3514,7 +3514,7 @@ namespace Pjpg
 				{
 					this.Cursor = Cursors.WaitCursor;
 					string kabePath;
-					FileInfo file = new FileInfo(treeView1.SelectedNode.Tag.ToString() + "\\" + listView1.SelectedItems[0].Text);
+					FileInfo file = new FileInfo(treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar + listView1.SelectedItems[0].Text);
 					// The extension test is case sensitive. Any file that does not end in
 					// lower-case ".bmp" is converted to kabegami.bmp in the startup folder before
 					// the wallpaper is set.
@@ -3525,7 +3525,7 @@ namespace Pjpg
 					else
 					{
 						//--- 上書きされてしまうのを防ぐため別名に変更 ---
-						kabePath = Application.StartupPath + "\\kabegami.bmp";
+						kabePath = Application.StartupPath + Path.DirectorySeparatorChar + "kabegami.bmp";
 						System.Drawing.Bitmap bmp1 = new System.Drawing.Bitmap(file.FullName);
 						bmp1.Save(kabePath, ImageFormat.Bmp);
 					}
@@ -3624,7 +3624,7 @@ namespace Pjpg
 				{
 					TreeNode node = e.Node;
 					string fPath = node.Tag.ToString();
-					string newPath = node.Parent.Tag.ToString() + "\\" + e.Label;
+					string newPath = node.Parent.Tag.ToString() + Path.DirectorySeparatorChar + e.Label;
 					if(File.Exists(fPath))
 					{
 						File.Move(fPath, newPath);
@@ -3814,28 +3814,28 @@ namespace Pjpg
 
 				foreach(ListViewItem li in listView1.SelectedItems)
 				{
-					string s1 = dstPath + "\\" + li.Text;
+					string s1 = dstPath + Path.DirectorySeparatorChar + li.Text;
 					if(File.Exists(s1))
 					{
 						if(flg == 3)
 						{
 							//--- 同一フォルダへのＣｔｒｌー＋ｖ ---
-							string s2 = path + "\\" + "コピー ～ " + li.Text;
+							string s2 = path + Path.DirectorySeparatorChar + "コピー ～ " + li.Text;
 							// If "コピー ～ name" already exists, numbers are tried from 2 upward,
 							// such as "コピー (2) ～ name", until a free name is found.
 							for(int i=2; File.Exists(s2); i++)
 							{
-								s2 = path + "\\" + "コピー (" + i.ToString() + ") ～ " + li.Text;
+								s2 = path + Path.DirectorySeparatorChar + "コピー (" + i.ToString() + ") ～ " + li.Text;
 							}
 							File.Copy(s1, s2, true);
-							ListViewItem li2 = new ListViewItem(s2.Substring(s2.LastIndexOf("\\") + 1), 0);
+							ListViewItem li2 = new ListViewItem(s2.Substring(s2.LastIndexOf(Path.DirectorySeparatorChar) + 1), 0);
 							li2.SubItems.Add(li.SubItems[1].Text);
 							li2.SubItems.Add(li.SubItems[2].Text);
 							listView1.Items.Add(li2);
 							continue;
 						}
 
-						string mvPath = path + "\\" + li.Text;
+						string mvPath = path + Path.DirectorySeparatorChar + li.Text;
 						// option_SameFileName is 0 to ask, 1 to overwrite without asking, or 2 to
 						// pick a new numbered name. A clash is only handled when the setting is
 						// not 1.
@@ -3916,7 +3916,7 @@ namespace Pjpg
 			{
 				foreach(TreeNode tn in node.Nodes)
 				{
-					string nodeTag = tn.Tag.ToString() + "\\";
+					string nodeTag = tn.Tag.ToString() + Path.DirectorySeparatorChar;
 
 					if(nodeTag == folder)
 					{
@@ -3943,7 +3943,7 @@ namespace Pjpg
 
 					// A node whose tag plus "\" occurs in the target path is on the way to it.
 					// That node is loaded and expanded, and the search continues one level down.
-					if((nodeTag != @"\") && (folder.IndexOf(nodeTag) >= 0))
+					if((nodeTag != Path.DirectorySeparatorChar.ToString()) && (folder.IndexOf(nodeTag) >= 0))
 					{
 						addSubTrees(tn, true);
 						tn.Expand();
@@ -4171,7 +4171,7 @@ namespace Pjpg
 							if(arcDllLha)
 							{
 								node = pNode.Nodes.Add(info.Name);
-								node.Tag = pNode.Tag + "\\" + info.Name;
+								node.Tag = pNode.Tag + Path.DirectorySeparatorChar.ToString() + info.Name;
 								node.ImageIndex = (int)ImgList.LHA;
 								node.SelectedImageIndex = (int)ImgList.OpenFolder;
 							}
@@ -4180,7 +4180,7 @@ namespace Pjpg
 							if(arcDllZip)
 							{
 								node = pNode.Nodes.Add(info.Name);
-								node.Tag = pNode.Tag + "\\" + info.Name;
+								node.Tag = pNode.Tag + Path.DirectorySeparatorChar.ToString() + info.Name;
 								node.ImageIndex = (int)ImgList.ZIP;
 								node.SelectedImageIndex = (int)ImgList.OpenFolder;
 							}
@@ -4189,7 +4189,7 @@ namespace Pjpg
 							if(arcDllRar)
 							{
 								node = pNode.Nodes.Add(info.Name);
-								node.Tag = pNode.Tag + "\\" + info.Name;
+								node.Tag = pNode.Tag + Path.DirectorySeparatorChar.ToString() + info.Name;
 								node.ImageIndex = (int)ImgList.RAR;
 								node.SelectedImageIndex = (int)ImgList.OpenFolder;
 							}
@@ -4297,7 +4297,7 @@ namespace Pjpg
 			string s1;
 			string mPath;
 
-			s1 = src + "\\" + file;
+			s1 = src + Path.DirectorySeparatorChar + file;
 			if(File.Exists(s1) == false)
 			{
 				return null;
@@ -4308,15 +4308,15 @@ namespace Pjpg
 				if((flg == 1) && (src == dst))
 				{
 					//--- 同一フォルダへのＣｔｒｌー＋ｖ ---
-					mPath = dst + "\\" + "コピー ～ " + file;
+					mPath = dst + Path.DirectorySeparatorChar + "コピー ～ " + file;
 					for(int i=2; File.Exists(mPath); i++)
 					{
-						mPath = dst + "\\" + "コピー (" + i.ToString() + ") ～ " + file;
+						mPath = dst + Path.DirectorySeparatorChar + "コピー (" + i.ToString() + ") ～ " + file;
 					}
 				}
 				else
 				{
-					mPath = dst + "\\" + file;
+					mPath = dst + Path.DirectorySeparatorChar + file;
 				}
 
 				if(File.Exists(mPath))
@@ -4596,8 +4596,8 @@ namespace Pjpg
 					return;
 				}
 
-				string fName = srcPath.Substring(srcPath.LastIndexOf("\\") + 1);
-				dstPath = dstPath + "\\" + fName;
+				string fName = srcPath.Substring(srcPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+				dstPath = dstPath + Path.DirectorySeparatorChar + fName;
 
 				//--- コピー・移動判定 ---
 				if(File.Exists(srcPath) == false)
@@ -4702,7 +4702,7 @@ namespace Pjpg
 				{
 					if(listView1.SelectedItems.Count != 0)
 					{
-						Process.Start(treeView1.SelectedNode.Tag.ToString() + "\\" + listView1.FocusedItem.Text);
+						Process.Start(treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar + listView1.FocusedItem.Text);
 					}
 				}
 				catch(System.Exception ex)
@@ -4773,7 +4773,7 @@ namespace Pjpg
 						return;
 					}
 
-					string fol = treeView1.SelectedNode.Tag.ToString() + "\\";
+					string fol = treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar;
 					Shell.SHFILEOPSTRUCT sfo;
 					foreach(ListViewItem li in listView1.SelectedItems)
 					{
@@ -4874,7 +4874,7 @@ namespace Pjpg
 				}
 
 				//--- 設定ファイルの書込み ---
-				string confPath = Application.StartupPath + "\\" + CommonMethod.configFile;
+				string confPath = Application.StartupPath + Path.DirectorySeparatorChar + CommonMethod.configFile;
 				ConfXmlRW xmlRW = new ConfXmlRW();
 				xmlRW.write_XmlConfig(cf, confPath);
 
