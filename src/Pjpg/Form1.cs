@@ -4360,6 +4360,10 @@ namespace Pjpg
 				else if(flg == 2)
 				{
 					//--- ファイルの移動 ---
+					if(File.Exists(mPath))
+					{
+						File.Delete(mPath);
+					}
 					File.Move(s1, mPath);
 				}
 				return mPath;
