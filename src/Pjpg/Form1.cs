@@ -2618,6 +2618,7 @@ namespace Pjpg
 		{
 			if(File.Exists(treeView1.SelectedNode.Tag.ToString()) == false)
 			{
+				tv_DropNode = treeView1.SelectedNode;
 				listView1.DoDragDrop(listView1, DragDropEffects.Move);
 			}
 		}
