@@ -328,6 +328,47 @@ namespace Pjpg.Tests
 		}
 
 		[Fact]
+		public void Delete_files_and_a_folder_through_the_shell()
+		{
+			using(MainWindow w = new MainWindow())
+			{
+				w.F.cf.option_DeleteConfirm = false;
+				w.Go(w.Dir, "a.bmp");
+				w.List.Items[2].Selected = true;
+				w.Call("ctmLV_Click", w.Get<MenuItem>("mil_Del"), EventArgs.Empty);
+				Assert.Equal(new[] { "b.jpg" }, w.Names());
+				Assert.Equal(new[] { w.Dir + Sep + "b.jpg" }, Directory.GetFiles(w.Dir, "*.*g"));
+				Assert.False(File.Exists(w.Dir + Sep + "a.bmp"));
+
+				TreeNode top = w.Tree.SelectedNode;
+				top.Expand();
+				typeof(Form1).GetField("tv_ContextNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(w.F, top.Nodes[0]);
+				w.Call("ctmTV_Click", w.Get<MenuItem>("mit_Del"), EventArgs.Empty);
+				Assert.False(Directory.Exists(w.Dir + Sep + "sub"));
+				Assert.Equal(0, top.Nodes.Count);
+			}
+		}
+
+		[Fact]
+		public void Wallpaper_styles_are_written_to_the_registry()
+		{
+			using(MainWindow w = new MainWindow())
+			{
+				w.Go(w.Dir, "a.bmp");
+				foreach(string[] c in new[] { new[] { "mniV_WallCenter", "0", "0" }, new[] { "mniV_WallOrder", "0", "1" }, new[] { "mniV_WallMax", "2", "0" } })
+				{
+					w.Menu(c[0]);
+					using(Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop"))
+					{
+						Assert.Equal(c[1], key.GetValue("WallpaperStyle"));
+						Assert.Equal(c[2], key.GetValue("TileWallpaper"));
+					}
+				}
+				w.Menu("mniV_WallClear");
+			}
+		}
+
+		[Fact]
 		public void Bookmarks_are_saved_newest_first_and_jump_back()
 		{
 			using(MainWindow w = new MainWindow())
