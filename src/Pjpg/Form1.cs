@@ -2141,7 +2141,7 @@ namespace Pjpg
 						{
 							string[] fn = dir.Split(Path.DirectorySeparatorChar);
 							TreeNode node = selectedNode.Nodes.Add(fn[fn.GetUpperBound(0)]);
-							node.Tag = node.Parent.Tag.ToString() + Path.DirectorySeparatorChar + node.Text;
+							node.Tag = CommonMethod.chk_Sep(node.Parent.Tag.ToString()) + node.Text;
 							node.ImageIndex = 2;
 							node.SelectedImageIndex = 3;
 							if(Directory.GetDirectories(dir).GetLength(0) > 0)
