@@ -345,7 +345,7 @@ namespace Pjpg.Tests
 				typeof(Form1).GetField("tv_ContextNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(w.F, top.Nodes[0]);
 				w.Call("ctmTV_Click", w.Get<MenuItem>("mit_Del"), EventArgs.Empty);
 				Assert.False(Directory.Exists(w.Dir + Sep + "sub"));
-				Assert.Equal(0, top.Nodes.Count);
+				Assert.Empty(top.Nodes);
 			}
 		}
 
