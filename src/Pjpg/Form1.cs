@@ -1441,21 +1441,25 @@ namespace Pjpg
 			// 
 			this.ctmF_M01.Index = 0;
 			this.ctmF_M01.Text = "";
+			this.ctmF_M01.Click += new System.EventHandler(this.fileMoveMenu_Click);
 			// 
 			// ctmF_M02
 			// 
 			this.ctmF_M02.Index = 1;
 			this.ctmF_M02.Text = "";
+			this.ctmF_M02.Click += new System.EventHandler(this.fileMoveMenu_Click);
 			// 
 			// ctmF_M03
 			// 
 			this.ctmF_M03.Index = 2;
 			this.ctmF_M03.Text = "";
+			this.ctmF_M03.Click += new System.EventHandler(this.fileMoveMenu_Click);
 			// 
 			// ctmF_M04
 			// 
 			this.ctmF_M04.Index = 3;
 			this.ctmF_M04.Text = "";
+			this.ctmF_M04.Click += new System.EventHandler(this.fileMoveMenu_Click);
 			// 
 			// ctmF_M05
 			// 
@@ -2978,6 +2982,11 @@ namespace Pjpg
 					{
 						search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
 					}
+					if(prevFlg == false)
+					{
+						prevFlg = true;
+						myPictureLoad();
+					}
 				}
 				catch(System.Exception ex)
 				{
@@ -3395,6 +3404,11 @@ namespace Pjpg
 				if(treeView1.Nodes[0].IsSelected)
 				{
 					search_BookmarkFile(treeView1.Nodes[0].Nodes[1], cf.main_form_LastFolder + Path.DirectorySeparatorChar, cf.main_form_LastFile);
+				}
+				if(prevFlg == false)
+				{
+					prevFlg = true;
+					myPictureLoad();
 				}
 			}
 			catch(System.Exception ex)
@@ -3917,7 +3931,7 @@ namespace Pjpg
 			{
 				foreach(TreeNode tn in node.Nodes)
 				{
-					string nodeTag = tn.Tag.ToString() + Path.DirectorySeparatorChar;
+					string nodeTag = CommonMethod.chk_Sep(tn.Tag.ToString());
 
 					if(nodeTag == folder)
 					{
@@ -3942,9 +3956,10 @@ namespace Pjpg
 						break;
 					}
 
-					// A node whose tag plus "\" occurs in the target path is on the way to it.
-					// That node is loaded and expanded, and the search continues one level down.
-					if((nodeTag != Path.DirectorySeparatorChar.ToString()) && (folder.IndexOf(nodeTag) >= 0))
+					// A node whose tag, ending in one separator, occurs in the target path is on the way
+					// to it. That node is loaded and expanded, and the search continues one level down.
+					// My Computer, whose tag is empty, is skipped.
+					if((tn.Tag.ToString() != "") && (folder.IndexOf(nodeTag) >= 0))
 					{
 						addSubTrees(tn, true);
 						tn.Expand();

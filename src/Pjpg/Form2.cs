@@ -116,7 +116,7 @@ namespace Pjpg
 			base.Dispose(disposing);
 		}
 
-		#region Windows Form Designer generated code
+		#region Windows フォーム デザイナで生成されたコード
 		/// <summary>
 		/// デザイナ サポートに必要なメソッドです。このメソッドの内容を
 		/// コード エディタで変更しないでください。

@@ -23,11 +23,16 @@ namespace Pjpg.Tests
 		public readonly string Dir;
 		public Form1 F;
 
-		public MainWindow()
+		public MainWindow() : this(Environment.GetFolderPath(Environment.SpecialFolder.Personal))
+		{
+		}
+
+		/// <summary>root outside the home folder is reached only through My Computer.</summary>
+		public MainWindow(string root)
 		{
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			File.Delete(Path.Combine(Application.StartupPath, CommonMethod.configFile));
-			Dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "pjpg-test-" + Guid.NewGuid().ToString("N"));
+			Dir = Path.Combine(root, "pjpg-test-" + Guid.NewGuid().ToString("N"));
 			Picture(Path.Combine(Dir, "b.jpg"), 800, 600, ImageFormat.Jpeg);
 			Picture(Path.Combine(Dir, "a.bmp"), 100, 100, ImageFormat.Bmp);
 			Picture(Path.Combine(Dir, "c.png"), 40, 40, ImageFormat.Png);
@@ -136,7 +141,7 @@ namespace Pjpg.Tests
 		[Fact]
 		public void Exit_writes_settings_and_start_restores_them()
 		{
-			using(MainWindow w = new MainWindow())
+			using(MainWindow w = new MainWindow(Path.GetTempPath()))
 			{
 				w.Go(w.Dir, "c.png");
 				w.Menu("mniT_MainFormPrev");
@@ -152,6 +157,22 @@ namespace Pjpg.Tests
 				Assert.Equal(w.Dir, w.Tree.SelectedNode.Tag);
 				Assert.Equal("c.png", w.List.SelectedItems[0].Text);
 				File.Delete(conf);
+			}
+		}
+
+		[Fact]
+		public void Refresh_with_nothing_selected_keeps_the_preview()
+		{
+			using(MainWindow w = new MainWindow())
+			{
+				w.Go(w.Dir, "b.jpg");
+				w.List.SelectedItems.Clear();
+				w.Menu("mniV_Koshin");
+				Assert.Equal(w.Dir, w.Tree.SelectedNode.Tag);
+				w.List.SelectedItems.Clear();
+				w.List.Items[2].Selected = true;
+				w.Call("listView1_Click", w.List, EventArgs.Empty);
+				Assert.Equal("40 x 40", w.Get<StatusBarPanel>("sbp2").Text);
 			}
 		}
 
@@ -256,13 +277,14 @@ namespace Pjpg.Tests
 				Assert.True(File.Exists(w.Dir + Sep + "コピー ～ a.bmp"));
 
 				//--- 切り取り＋上書き ---
-				File.WriteAllText(sub + Sep + "a.bmp", "old");
+				MainWindow.Picture(sub + Sep + "a.bmp", 10, 10, ImageFormat.Bmp);
+				long size = new FileInfo(w.Dir + Sep + "a.bmp").Length;
 				w.F.cf.option_SameFileName = 1;
 				w.Call("ctmLV_Click", w.Get<MenuItem>("mil_Cut"), EventArgs.Empty);
 				w.Go(sub, "");
 				w.Call("ctmLV_Click", w.Get<MenuItem>("mil_Paste"), EventArgs.Empty);
 				Assert.False(File.Exists(w.Dir + Sep + "a.bmp"));
-				Assert.NotEqual(3, new FileInfo(sub + Sep + "a.bmp").Length);
+				Assert.Equal(size, new FileInfo(sub + Sep + "a.bmp").Length);
 			}
 		}
 
@@ -288,6 +310,13 @@ namespace Pjpg.Tests
 				Assert.Equal(new[] { "a.bmp", "c.png" }, w.Names());
 				Assert.Equal(new ArrayList { sub }, w.F.cf.copy_History);
 				Assert.Equal(new ArrayList { deep }, w.F.cf.move_History);
+
+				//--- ツールバーの移動ボタンの履歴 ---
+				w.Go(w.Dir, "c.png");
+				w.Call("ctmFileMove_Popup", w.Get<ContextMenu>("ctmFileMove"), EventArgs.Empty);
+				w.Get<MenuItem>("ctmF_M01").PerformClick();
+				Assert.True(File.Exists(deep + Sep + "c.png"));
+				Assert.Equal(new[] { "a.bmp" }, w.Names());
 
 				//--- 履歴メニュー ---
 				w.Call("mniE_CopyF_Popup", w.Get<MenuItem>("mniE_CopyF"), EventArgs.Empty);
