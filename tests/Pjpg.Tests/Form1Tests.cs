@@ -62,6 +62,11 @@ namespace Pjpg.Tests
 			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(F);
 		}
 
+		public void Set(string name, object value)
+		{
+			typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(F, value);
+		}
+
 		public object Call(string name, params object[] args)
 		{
 			try
@@ -337,18 +342,17 @@ namespace Pjpg.Tests
 				TreeNode sub = top.Nodes[1];
 				Assert.Equal("other", other.Text);
 
-				FieldInfo ctx = typeof(Form1).GetField("tv_ContextNode", BindingFlags.NonPublic | BindingFlags.Instance);
-				ctx.SetValue(w.F, sub);
+				w.Set("tv_ContextNode", sub);
 				w.Call("ctmTV_Click", w.Get<MenuItem>("mit_Copy"), EventArgs.Empty);
-				ctx.SetValue(w.F, other);
+				w.Set("tv_ContextNode", other);
 				w.Call("ctmTV_Click", w.Get<MenuItem>("mit_Paste"), EventArgs.Empty);
 				Assert.True(Directory.Exists(w.Dir + Sep + "other" + Sep + "sub" + Sep + "deep"));
 				Assert.True(Directory.Exists(w.Dir + Sep + "sub"));
 
 				//--- ドラッグ＆ドロップ（移動）: Mono stops at a drop onto a folder that was never opened ---
 				other.Nodes[0].Expand();
-				typeof(Form1).GetField("tv_DropNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(w.F, sub);
-				typeof(Form1).GetField("tv_DragNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(w.F, other.Nodes[0]);
+				w.Set("tv_DropNode", sub);
+				w.Set("tv_DragNode", other.Nodes[0]);
 				DataObject data = new DataObject(sub);
 				w.Call("treeView1_DragDrop", w.Tree, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.Move));
 				Assert.True(Directory.Exists(w.Dir + Sep + "other" + Sep + "sub" + Sep + "sub" + Sep + "deep"));
@@ -371,7 +375,7 @@ namespace Pjpg.Tests
 
 				TreeNode top = w.Tree.SelectedNode;
 				top.Expand();
-				typeof(Form1).GetField("tv_ContextNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(w.F, top.Nodes[0]);
+				w.Set("tv_ContextNode", top.Nodes[0]);
 				w.Call("ctmTV_Click", w.Get<MenuItem>("mit_Del"), EventArgs.Empty);
 				Assert.False(Directory.Exists(w.Dir + Sep + "sub"));
 				Assert.Empty(top.Nodes);

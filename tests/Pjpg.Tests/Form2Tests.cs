@@ -79,9 +79,9 @@ namespace Pjpg.Tests
 			return m.Invoke(f, args);
 		}
 
-		private static Timer timer(Form2 f)
+		private static T field<T>(Form2 f, string name)
 		{
-			return (Timer)typeof(Form2).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			return (T)typeof(Form2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 		}
 
 		/// <summary>
@@ -122,7 +122,7 @@ namespace Pjpg.Tests
 			{
 				Assert.Equal("2:b0.png", screen(f));
 				Assert.Equal(new Rectangle(0, 0, 400, 300), f.Bounds);
-				Timer t = timer(f);
+				Timer t = field<Timer>(f, "timer1");
 				Assert.True(t.Enabled);
 				Assert.Equal(2000, t.Interval);
 			}
@@ -178,8 +178,8 @@ namespace Pjpg.Tests
 		{
 			using(Form2 f = open(p.d1, 0, vc => { vc.w2p_bol_2p = true; vc.w2p_int_hiraki = hiraki; vc.sld_bol_Center = true; }))
 			{
-				PictureBox pb1 = (PictureBox)typeof(Form2).GetField("pbView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-				PictureBox pb2 = (PictureBox)typeof(Form2).GetField("pbView2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				PictureBox pb1 = field<PictureBox>(f, "pbView1");
+				PictureBox pb2 = field<PictureBox>(f, "pbView2");
 				Assert.True(pb2.Visible);
 				Assert.Equal(firstOnRight, pb1.Left > pb2.Left);
 				// The pages touch.
@@ -249,7 +249,7 @@ namespace Pjpg.Tests
 				call(f, "timer1_Tick", null, EventArgs.Empty);
 				Assert.Equal("0:a0.png", screen(f));
 				call(f, "doKey", Keys.Shift | Keys.Enter);
-				Assert.False(timer(f).Enabled);
+				Assert.False(field<Timer>(f, "timer1").Enabled);
 
 				Assert.False((bool)call(f, "doKey", Keys.F9));
 				call(f, "doKey", Keys.Escape);
