@@ -48,15 +48,15 @@ namespace Pjpg
 			fileSize = fileSize.Replace(",", "");
 			if(fileSize.IndexOf("KB") > 0)
 			{
-				fSize = Convert.ToInt32(fileSize.Replace("KB", "").Trim()) * 1024;
+				fSize = Convert.ToInt64(fileSize.Replace("KB", "").Trim()) * 1024;
 			}
 			else if(fileSize.IndexOf("MB") > 0)
 			{
-				fSize = Convert.ToInt32(fileSize.Replace("MB", "").Trim()) * 1024 * 1024;
+				fSize = Convert.ToInt64(fileSize.Replace("MB", "").Trim()) * 1024 * 1024;
 			}
 			else if(fileSize.IndexOf("GB") > 0)
 			{
-				fSize = Convert.ToInt32(fileSize.Replace("GB", "").Trim()) * 1024 * 1024 * 1024;
+				fSize = Convert.ToInt64(fileSize.Replace("GB", "").Trim()) * 1024 * 1024 * 1024;
 			}
 			// Text with none of the units returns 0.
 			return fSize;
@@ -150,7 +150,7 @@ namespace Pjpg
 					string ext = dstInfo.Extension;
 					// For example, "d\a.jpg" becomes "d\a (2).jpg", or "(3)" and up until the name
 					// is free.
-					string filename = to.Replace(ext,"");
+					string filename = to.Substring(0, to.Length - ext.Length);
 					for(int n = 2; true ;n++)
 					{
 						to = filename + " (" + n.ToString() + ")" + ext;
@@ -164,7 +164,9 @@ namespace Pjpg
 			}
 			else if(flg == 2)
 			{//ファイルの移動(＝削除)
-				// File.Move throws if the target exists, so any kept target is removed first.
+				// A file moved into the folder it is in stays as it is. Otherwise File.Move throws if
+				// the target exists, so any kept target is removed first.
+				if(Path.GetFullPath(to) == Path.GetFullPath(from)) return;
 				if(File.Exists(to)) File.Delete(to);
 				File.Move(from, to);
 			}
@@ -172,9 +174,9 @@ namespace Pjpg
 		public static String unArcFile(string path, string file)
 		{
 			FileInfo info = new FileInfo(path);
-			// Each archive gets its own temp folder. A file already extracted there is returned
-			// without unpacking again.
-			string dir = Path.GetTempPath() + "Pjpg" + Path.DirectorySeparatorChar + info.Name;
+			// Each archive gets its own temp folder, named by its folder's hash and its name. A file
+			// already extracted there is returned without unpacking again.
+			string dir = Path.GetTempPath() + "Pjpg" + Path.DirectorySeparatorChar + info.DirectoryName.GetHashCode().ToString("x8") + Path.DirectorySeparatorChar + info.Name;
 			string afile = dir + Path.DirectorySeparatorChar + file;
 			if(File.Exists(afile)) return afile;
 
@@ -193,7 +195,7 @@ namespace Pjpg
 								{
 									string arcCmd = "x -c -f1 -n -r0 \"" + path + "\" \"" + dir + "\\\" \"" + file + @"""";
 									ArchiveApi.UnlhaSetCursorMode(false);
-									ArchiveApi.Unlha(IntPtr.Zero, arcCmd, buff, 256);
+									if(ArchiveApi.Unlha(IntPtr.Zero, arcCmd, buff, 256) != 0) return null;
 								}
 								else
 								{
@@ -202,7 +204,7 @@ namespace Pjpg
 								break;
 							case ".rar":
 								string arcCmd1 = "-x -o -q \"" + path + "\" \"" + dir + "\\\" \"" + file + @"""";
-								ArchiveApi.Unrar(IntPtr.Zero, arcCmd1, buff, 256);
+								if(ArchiveApi.Unrar(IntPtr.Zero, arcCmd1, buff, 256) != 0) return null;
 								break;
 							default:
 								return null;

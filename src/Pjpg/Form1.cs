@@ -225,6 +225,7 @@ namespace Pjpg
 		public ConfigForm cf = new ConfigForm();		//設定情報
 
 		private bool prevFlg = false;		//ファイル存在チェック＆プレビュー表示可
+		private int tmbNo = 0;				//サムネイル描画の番号（新しい描画で前のスレッドは止まる）
 
 		private long folExpandTimer;		//ドラッグ中のフォルダ自動展開用
 		private bool arcDllLha;				//LHA用DLLの有無
@@ -2265,8 +2266,8 @@ namespace Pjpg
 										listView1.Items.Add(li);
 									}
 								}while(ArchiveApi.UnlhaFindNext(unlha, ref fData) == 0);
-								ArchiveApi.UnlhaCloseArchive(unlha);
 							}
+							ArchiveApi.UnlhaCloseArchive(unlha);
 							break;
 						case ".zip":
 							unlha = ArchiveApi.UnZipOpenArchive(Handle, fn, 0);
@@ -2287,8 +2288,8 @@ namespace Pjpg
 										listView1.Items.Add(li);
 									}
 								}while(ArchiveApi.UnZipFindNext(unlha, ref fData) != -1);
-								ArchiveApi.UnZipCloseArchive(unlha);
 							}
+							ArchiveApi.UnZipCloseArchive(unlha);
 							break;
 						case ".rar":
 							unlha = ArchiveApi.UnrarOpenArchive(Handle, fn, 0);
@@ -2314,8 +2315,8 @@ namespace Pjpg
 										listView1.Items.Add(li);
 									}
 								}while(ArchiveApi.UnrarFindNext(unlha, ref fData) == 0);
-								ArchiveApi.UnrarCloseArchive(unlha);
 							}
+							ArchiveApi.UnrarCloseArchive(unlha);
 							break;
 					}
 				}
@@ -3543,6 +3544,7 @@ namespace Pjpg
 						kabePath = Application.StartupPath + Path.DirectorySeparatorChar + "kabegami.bmp";
 						System.Drawing.Bitmap bmp1 = new System.Drawing.Bitmap(file.FullName);
 						bmp1.Save(kabePath, ImageFormat.Bmp);
+						bmp1.Dispose();
 					}
 					MyWallpaper.SetWallpaper(kabePath, style);
 				}
@@ -3851,6 +3853,11 @@ namespace Pjpg
 						}
 
 						string mvPath = path + Path.DirectorySeparatorChar + li.Text;
+						//--- 表示中のフォルダへの移動では何もしない ---
+						if((flg == 2) && (Path.GetFullPath(mvPath) == Path.GetFullPath(s1)))
+						{
+							continue;
+						}
 						// option_SameFileName is 0 to ask, 1 to overwrite without asking, or 2 to
 						// pick a new numbered name. A clash is only handled when the setting is
 						// not 1.
@@ -3875,7 +3882,7 @@ namespace Pjpg
 								// The numbered name is built from the path without its extension.
 								// For example, "a.jpg" becomes "a (2).jpg", then "a (3).jpg",
 								// until the name is free.
-								string reName = mvPath.Replace(fEx, "");
+								string reName = mvPath.Substring(0, mvPath.Length - fEx.Length);
 								for(int i=2; ; i++)
 								{
 									mvPath = reName + " (" + i.ToString() + ")" + fEx;
@@ -4248,18 +4255,29 @@ namespace Pjpg
 			if((cf.main_form_Style == 2) && (fPath!=""))
 			{
 				int iCount = 0;
-				ilTmb.Images.Clear();
-
-				foreach(ListViewItem li in listView1.Items)
+				int no = 0;
+				ListViewItem[] items = null;
+				//--- 画像リストと一覧はUIスレッドで扱い、ここでは写しを回す。終了を待たせない ---
+				Thread.CurrentThread.IsBackground = true;
+				Invoke((MethodInvoker)delegate
 				{
-					//--- 選択中のフォルダ内画像数が大きく、かつ別のフォルダ選択時はストップ ---
-					if(fPath != treeView1.SelectedNode.Tag.ToString())
-					{
-						break;
-					}
+					no = ++tmbNo;
+					fPath = treeView1.SelectedNode.Tag.ToString();
+					ilTmb.Images.Clear();
+					items = new ListViewItem[listView1.Items.Count];
+					listView1.Items.CopyTo(items, 0);
+				});
 
+				foreach(ListViewItem li in items)
+				{
 					try
 					{
+						//--- 選択中のフォルダ内画像数が大きく、かつ別のフォルダ選択時はストップ ---
+						if((fPath != treeView1.SelectedNode.Tag.ToString()) || (no != tmbNo))
+						{
+							break;
+						}
+
 						//--- 画像を読み込んで縮小 ---
 						LoadedPicture lp = CommonMethod.loadPicture(fPath, li.Text, (int)CommonMethod.filesSize_rev(li.SubItems[1].Text));
 						Bitmap bmp = new Bitmap(cf.option_ThumbnailSize, cf.option_ThumbnailSize);
@@ -4287,21 +4305,41 @@ namespace Pjpg
 
 						Graphics gr = Graphics.FromImage(bmp);
 						gr.DrawImage(lp.bmp, ofsH, ofsW, w, h);
+						gr.Dispose();
+						lp.bmp.Dispose();
 
-						ilTmb.Images.Add(bmp);
-						li.ImageIndex = iCount++;
-						// The list is repainted once after the first 10 thumbnails, so images
-						// appear before the whole folder is done.
-						if(iCount == 10)
+						//--- 新しい描画が始まっていれば加えない ---
+						Invoke((MethodInvoker)delegate
 						{
-							listView1.Invalidate();
-						}
+							if(no != tmbNo)
+							{
+								return;
+							}
+							ilTmb.Images.Add(bmp);
+							li.ImageIndex = iCount++;
+							// The list is repainted once after the first 10 thumbnails, so images
+							// appear before the whole folder is done.
+							if(iCount == 10)
+							{
+								listView1.Invalidate();
+							}
+						});
 					}
 					catch
 					{
 						// An image that fails to load gets no thumbnail (index -1) instead of
-						// stopping the loop.
-						li.ImageIndex = -1;
+						// stopping the loop. Once the window is gone the thread ends.
+						if(IsHandleCreated == false)
+						{
+							break;
+						}
+						Invoke((MethodInvoker)delegate
+						{
+							if(no == tmbNo)
+							{
+								li.ImageIndex = -1;
+							}
+						});
 					}
 				}
 			}
@@ -4355,7 +4393,7 @@ namespace Pjpg
 						//--- コピー・移動時に自動リネーム ---
 						FileInfo f1 = new FileInfo(mPath);
 						string fEx = f1.Extension;
-						string reName = mPath.Replace(fEx, "");
+						string reName = mPath.Substring(0, mPath.Length - fEx.Length);
 						for(int i=2; ; i++)
 						{
 							mPath = reName + " (" + i.ToString() + ")" + fEx;
@@ -4678,7 +4716,7 @@ namespace Pjpg
 							File.Copy(srcPath, dstPath);
 							nd = new TreeNode(fName);
 							nd.Tag = dstPath;
-							nd.ImageIndex = treeView1.SelectedNode.ImageIndex;
+							nd.ImageIndex = srcNode.ImageIndex;
 							nd.SelectedImageIndex = (int)ImgList.OpenFolder;
 						}
 						else
@@ -4900,10 +4938,15 @@ namespace Pjpg
 
 				//--- 一時フォルダに解凍したファイルを完全削除 ---
 				string tmp = CommonMethod.chk_Sep(System.IO.Path.GetTempPath()) + "Pjpg";
-				System.IO.Directory.Delete(tmp, true);
+				if(System.IO.Directory.Exists(tmp))
+				{
+					System.IO.Directory.Delete(tmp, true);
+				}
 			}
-			catch
-			{}
+			catch(System.Exception ex)
+			{
+				MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 	}
 }

@@ -57,6 +57,23 @@ namespace Pjpg.Tests
 		}
 
 		[Fact]
+		public void fileCopyMove_into_the_folder_it_is_in_keeps_the_file()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "pjpg-move-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(dir);
+			try
+			{
+				File.WriteAllText(dir + "a.jpg", "x");
+				CommonMethod.fileCopyMove(dir, dir, "a.jpg", 2, 1);
+				Assert.Equal("x", File.ReadAllText(dir + "a.jpg"));
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
 		public void loadPicture_reads_a_folder_picture_without_locking_it()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "pjpg-load-" + Guid.NewGuid().ToString("N"));

@@ -198,12 +198,19 @@ namespace Pjpg.Tests
 
 		static void Thumbnails(MainWindow w)
 		{
-			for(int i = 0; i < 100 && (w.Get<ImageList>("ilTmb").Images.Count < 3 || w.List.Items[2].ImageIndex != 2); i++)
+			int n = w.List.Items.Count;
+			for(int i = 0; i < 200 && (w.Get<ImageList>("ilTmb").Images.Count < n || w.List.Items[n - 1].ImageIndex != n - 1); i++)
 			{
 				Thread.Sleep(50);
+				Application.DoEvents();
 			}
-			Assert.Equal(3, w.Get<ImageList>("ilTmb").Images.Count);
-			Assert.Equal(2, w.List.Items[2].ImageIndex);
+			Thread.Sleep(200);
+			Application.DoEvents();
+			Assert.Equal(n, w.Get<ImageList>("ilTmb").Images.Count);
+			for(int i = 0; i < n; i++)
+			{
+				Assert.Equal(i, w.List.Items[i].ImageIndex);
+			}
 		}
 
 		[Fact]
@@ -211,9 +218,23 @@ namespace Pjpg.Tests
 		{
 			using(MainWindow w = new MainWindow())
 			{
+				string many = w.Dir + Sep + "many";
+				for(int i = 0; i < 100; i++)
+				{
+					MainWindow.Picture(many + Sep + i + ".jpg", 400, 300, ImageFormat.Jpeg);
+				}
 				w.Go(w.Dir, "");
 				w.Menu("mniT_MainFormSmb");
 				Assert.Equal(View.LargeIcon, w.List.View);
+				Thumbnails(w);
+
+				//--- 描画中にサイズや別のフォルダを選ぶ ---
+				w.Go(many, "");
+				Assert.Equal(many, w.Tree.SelectedNode.Tag);
+				w.Menu("mniT_TmbSizeS");
+				Thumbnails(w);
+				w.Go(many, "");
+				w.Go(w.Dir, "");
 				Thumbnails(w);
 				w.Menu("mniT_TmbSizeL");
 				Assert.Equal(new Size(250, 250), w.Get<ImageList>("ilTmb").ImageSize);
@@ -321,6 +342,13 @@ namespace Pjpg.Tests
 				w.Call("ctmFileMove_Popup", w.Get<ContextMenu>("ctmFileMove"), EventArgs.Empty);
 				w.Get<MenuItem>("ctmF_M01").PerformClick();
 				Assert.True(File.Exists(deep + Sep + "c.png"));
+				Assert.Equal(new[] { "a.bmp" }, w.Names());
+
+				//--- 表示中のフォルダへの上書き移動 ---
+				w.F.cf.option_SameFileName = 1;
+				w.Go(w.Dir, "a.bmp");
+				w.Call("fileMoveMenu_Click", new MenuItem(w.Dir), EventArgs.Empty);
+				Assert.True(File.Exists(w.Dir + Sep + "a.bmp"));
 				Assert.Equal(new[] { "a.bmp" }, w.Names());
 
 				//--- 履歴メニュー ---
