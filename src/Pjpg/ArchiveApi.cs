@@ -71,7 +71,7 @@ namespace Pjpg
 			/// <summary>
 			/// Holds FNAME_MAX32 plus one characters, leaving room for the terminating null.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValTStr,SizeConst=513)]
+			[MarshalAs(UnmanagedType.ByValTStr,SizeConst=FNAME_MAX32 + 1)]
 			string szFileName;
 			/// <summary>
 			/// Padding that keeps the following string fields at the offsets the native structure

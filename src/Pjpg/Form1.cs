@@ -1723,13 +1723,13 @@ namespace Pjpg
 
 					ArrayList arrFile = new ArrayList();
 					ConfigForm cf = new ConfigForm();
-					string cfPath = Application.StartupPath + Path.DirectorySeparatorChar + "pjpg.conf.xml";
+					string cfPath = Application.StartupPath + Path.DirectorySeparatorChar + CommonMethod.configFile;
 					if(File.Exists(cfPath))
 					{
 						ConfXmlRW xmlRW = new ConfXmlRW();
 						cf = xmlRW.read_XmlConfig(cfPath);
 					}
-					Form2 f2 = new Form2(3);
+					Form2 f2 = new Form2(default_vcno);
 
 					// A file argument starts a slideshow of its folder at that file, or of the
 					// archive it names. One or more folder arguments make a '|'-joined folder
@@ -1910,7 +1910,7 @@ namespace Pjpg
 				// numbers hide this form until the viewer closes, then copy the viewer's bounds
 				// back into the settings and move the tree and list to the folder and file where
 				// the slideshow stopped.
-				if(no == 3)
+				if(no == default_vcno)
 				{
 					f2.Show();
 				}
@@ -1970,7 +1970,7 @@ namespace Pjpg
 				prevFlg = true;
 				// Only the modal viewer is disposed here. Viewer 3 is shown without blocking and
 				// is still open when this method returns.
-				if((no != 3) && (f2.IsDisposed == false))
+				if((no != default_vcno) && (f2.IsDisposed == false))
 				{
 					f2.Dispose();
 				}
@@ -2024,7 +2024,7 @@ namespace Pjpg
 			//--- 設定ファイルの読み込み ---
 			try
 			{
-				string confPath = Application.StartupPath + Path.DirectorySeparatorChar + "pjpg.conf.xml";
+				string confPath = Application.StartupPath + Path.DirectorySeparatorChar + CommonMethod.configFile;
 
 				if(File.Exists(confPath))
 				{
@@ -2147,8 +2147,8 @@ namespace Pjpg
 							string[] fn = dir.Split(Path.DirectorySeparatorChar);
 							TreeNode node = selectedNode.Nodes.Add(fn[fn.GetUpperBound(0)]);
 							node.Tag = CommonMethod.chk_Sep(node.Parent.Tag.ToString()) + node.Text;
-							node.ImageIndex = 2;
-							node.SelectedImageIndex = 3;
+							node.ImageIndex = (int)ImgList.Folder;
+							node.SelectedImageIndex = (int)ImgList.OpenFolder;
 							if(Directory.GetDirectories(dir).GetLength(0) > 0)
 							{
 								// This placeholder child makes the node show an expand button
@@ -2390,7 +2390,7 @@ namespace Pjpg
 			string tag = treeView1.SelectedNode.Tag.ToString() + Path.DirectorySeparatorChar + listView1.SelectedItems[0].Text;
 			if(File.Exists(tag) || File.Exists(treeView1.SelectedNode.Tag.ToString()))
 			{
-				slideStart(3);	//3はＤｏｕｂｌｅＣｌｉｃｋからビューアを起動した場合のNOにしています
+				slideStart(default_vcno);	//3はＤｏｕｂｌｅＣｌｉｃｋからビューアを起動した場合のNOにしています
 			}
 			else
 			{
@@ -2871,7 +2871,7 @@ namespace Pjpg
 			if(sender == mniF_Open)
 			{
 				//--- スライド開始 ---
-				slideStart(3);	//3はＭｅｎｕから起動した場合のビューアのNOにしています
+				slideStart(default_vcno);	//3はＭｅｎｕから起動した場合のビューアのNOにしています
 			}
 			else if(sender == mniF_OpenAP)
 			{
@@ -4751,7 +4751,7 @@ namespace Pjpg
 			else if(sender == mil_Open)
 			{
 				//--- 開く ---
-				slideStart(3);	//3はＮａｍｅＶｉｅｗから起動した場合のビューアのNOにしています
+				slideStart(default_vcno);	//3はＮａｍｅＶｉｅｗから起動した場合のビューアのNOにしています
 			}
 			else if(sender == mil_OpenAP)
 			{
