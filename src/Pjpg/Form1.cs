@@ -1986,9 +1986,9 @@ namespace Pjpg
 			f1.Refresh();
 
 			//--- 画面デザインの定義 ---
-			int iTop, iLeft;
-			iTop = Screen.GetWorkingArea(this).Height;
-			iLeft = Screen.GetWorkingArea(this).Width;
+			int iHeight, iWidth;
+			iHeight = Screen.GetWorkingArea(this).Height;
+			iWidth = Screen.GetWorkingArea(this).Width;
 
 			//--- アーカイブプラグイン確認 ---
 			try
@@ -2040,21 +2040,20 @@ namespace Pjpg
 					else
 					{
 						// Saved position and size are only used when they fit the current working
-						// area. Width must be at least 400 and height at least 300. iTop holds the
-						// working-area height and iLeft holds its width.
-						if((cf.main_form_Top >= 0) && (cf.main_form_Top <= iTop))
+						// area. Width must be at least 400 and height at least 300.
+						if((cf.main_form_Top >= 0) && (cf.main_form_Top <= iHeight))
 						{
 							Top = cf.main_form_Top;
 						}
-						if((cf.main_form_Left >= 0) && (cf.main_form_Left <= iLeft))
+						if((cf.main_form_Left >= 0) && (cf.main_form_Left <= iWidth))
 						{
 							Left = cf.main_form_Left;
 						}
-						if((cf.main_form_Width >= 400) && (cf.main_form_Width <= iLeft))
+						if((cf.main_form_Width >= 400) && (cf.main_form_Width <= iWidth))
 						{
 							Width = cf.main_form_Width;
 						}
-						if((cf.main_form_Height >= 300) && (cf.main_form_Height <= iTop))
+						if((cf.main_form_Height >= 300) && (cf.main_form_Height <= iHeight))
 						{
 							Height = cf.main_form_Height;
 						}
@@ -2239,7 +2238,7 @@ namespace Pjpg
 					base.Enabled = false;
 
 					//--- アーカイブファイルのチェック ---
-					IntPtr unlha;
+					IntPtr hArc;
 					ArchiveApi.INDIVIDUALINFO fData = new ArchiveApi.INDIVIDUALINFO();
 					// The LZH and ZIP write times are seconds counted from the Unix epoch.
 					// Starting from 1970-01-01 09:00 shifts every result by nine hours. The shown
@@ -2248,58 +2247,58 @@ namespace Pjpg
 					switch(file.Extension.ToLower())
 					{
 						case ".lzh":
-							unlha = ArchiveApi.UnlhaOpenArchive(Handle, fn, 0);
-							if(ArchiveApi.UnlhaFindFirst(unlha, "*.*", ref fData) == 0)
+							hArc = ArchiveApi.UnlhaOpenArchive(Handle, fn, 0);
+							if(ArchiveApi.UnlhaFindFirst(hArc, "*.*", ref fData) == 0)
 							{
 								listView1.Items.Clear();
 								do
 								{
 									StringBuilder fnSB = new StringBuilder(256);
-									ArchiveApi.UnlhaGetFileName(unlha, fnSB, 256);
+									ArchiveApi.UnlhaGetFileName(hArc, fnSB, 256);
 									//--- 拡張子が画像ファイル以外は除く ---
 									if(Regex.IsMatch(fnSB.ToString().ToLower(), CommonMethod.matchFileExt))
 									{
 										ListViewItem li = new ListViewItem(fnSB.ToString());
 										li.SubItems.Add(CommonMethod.fileSize_edit1(fData.dwOriginalSize));
-										DateTime dt = basicTime.AddSeconds(Convert.ToDouble(ArchiveApi.UnlhaGetWriteTime(unlha)));
+										DateTime dt = basicTime.AddSeconds(Convert.ToDouble(ArchiveApi.UnlhaGetWriteTime(hArc)));
 										li.SubItems.Add(dt.ToString("yyyy/MM/dd HH:mm"));
 										listView1.Items.Add(li);
 									}
-								}while(ArchiveApi.UnlhaFindNext(unlha, ref fData) == 0);
+								}while(ArchiveApi.UnlhaFindNext(hArc, ref fData) == 0);
 							}
-							ArchiveApi.UnlhaCloseArchive(unlha);
+							ArchiveApi.UnlhaCloseArchive(hArc);
 							break;
 						case ".zip":
-							unlha = ArchiveApi.UnZipOpenArchive(Handle, fn, 0);
-							if(ArchiveApi.UnZipFindFirst(unlha, "*.*", ref fData) == 0)
+							hArc = ArchiveApi.UnZipOpenArchive(Handle, fn, 0);
+							if(ArchiveApi.UnZipFindFirst(hArc, "*.*", ref fData) == 0)
 							{
 								listView1.Items.Clear();
 								do
 								{
 									StringBuilder fnSB = new StringBuilder(256);
-									ArchiveApi.UnZipGetFileName(unlha, fnSB, 256);
+									ArchiveApi.UnZipGetFileName(hArc, fnSB, 256);
 									//--- 拡張子が画像ファイル以外は除く ---
 									if(Regex.IsMatch(fnSB.ToString().ToLower(), CommonMethod.matchFileExt))
 									{
 										ListViewItem li = new ListViewItem(fnSB.ToString());
 										li.SubItems.Add(CommonMethod.fileSize_edit1(fData.dwOriginalSize));
-										DateTime dt = basicTime.AddSeconds(Convert.ToDouble(ArchiveApi.UnZipGetWriteTime(unlha)));
+										DateTime dt = basicTime.AddSeconds(Convert.ToDouble(ArchiveApi.UnZipGetWriteTime(hArc)));
 										li.SubItems.Add(dt.ToString("yyyy/MM/dd HH:mm"));
 										listView1.Items.Add(li);
 									}
-								}while(ArchiveApi.UnZipFindNext(unlha, ref fData) != -1);
+								}while(ArchiveApi.UnZipFindNext(hArc, ref fData) != -1);
 							}
-							ArchiveApi.UnZipCloseArchive(unlha);
+							ArchiveApi.UnZipCloseArchive(hArc);
 							break;
 						case ".rar":
-							unlha = ArchiveApi.UnrarOpenArchive(Handle, fn, 0);
-							if(ArchiveApi.UnrarFindFirst(unlha, "*.*", ref fData) == 0)
+							hArc = ArchiveApi.UnrarOpenArchive(Handle, fn, 0);
+							if(ArchiveApi.UnrarFindFirst(hArc, "*.*", ref fData) == 0)
 							{
 								listView1.Items.Clear();
 								do
 								{
 									StringBuilder fnSB = new StringBuilder(256);
-									ArchiveApi.UnrarGetFileName(unlha, fnSB, 256);
+									ArchiveApi.UnrarGetFileName(hArc, fnSB, 256);
 									//--- 拡張子が画像ファイル以外は除く ---
 									if(Regex.IsMatch(fnSB.ToString().ToLower(), CommonMethod.matchFileExt))
 									{
@@ -2314,9 +2313,9 @@ namespace Pjpg
 										li.SubItems.Add(Convert.ToString(1980 + (fData.wDate >> 9)) + string.Format("/{0,2:00}", ((fData.wDate >> 5) & 15)) + string.Format("/{0,2:00}", (fData.wDate & 31)) + string.Format(" {0,2:00}", ((fData.wTime >> 11) & 31)) + string.Format(":{0,2:00}", ((fData.wTime >> 5) & 63)));
 										listView1.Items.Add(li);
 									}
-								}while(ArchiveApi.UnrarFindNext(unlha, ref fData) == 0);
+								}while(ArchiveApi.UnrarFindNext(hArc, ref fData) == 0);
 							}
-							ArchiveApi.UnrarCloseArchive(unlha);
+							ArchiveApi.UnrarCloseArchive(hArc);
 							break;
 					}
 				}
@@ -4285,26 +4284,26 @@ namespace Pjpg
 						//--- 画像のサイズを調整 ---
 						double bmpW = (double)cf.option_ThumbnailSize / (double)lp.bmp.Width;
 						double bmpH = (double)cf.option_ThumbnailSize / (double)lp.bmp.Height;
-						int w, h, ofsW, ofsH;
+						int w, h, ofsX, ofsY;
 						if(bmpW <= bmpH)
 						{
 							//横に合わせる
 							w = cf.option_ThumbnailSize;
 							h = (int)((double)cf.option_ThumbnailSize * (bmpW / bmpH));
-							ofsW = (w - h) / 2;
-							ofsH = 0;
+							ofsY = (w - h) / 2;
+							ofsX = 0;
 						}
 						else
 						{
 							//縦に合わせる
 							w = (int)((double)cf.option_ThumbnailSize * (bmpH / bmpW));
 							h = cf.option_ThumbnailSize;
-							ofsW = 0;
-							ofsH = (h - w) / 2;
+							ofsY = 0;
+							ofsX = (h - w) / 2;
 						}
 
 						Graphics gr = Graphics.FromImage(bmp);
-						gr.DrawImage(lp.bmp, ofsH, ofsW, w, h);
+						gr.DrawImage(lp.bmp, ofsX, ofsY, w, h);
 						gr.Dispose();
 						lp.bmp.Dispose();
 

@@ -547,48 +547,48 @@ namespace Pjpg
 
 		private static void listArchive(string archive, ArrayList files, ArrayList sizes)
 		{
-			IntPtr unlha;
+			IntPtr hArc;
 			ArchiveApi.INDIVIDUALINFO fData = new ArchiveApi.INDIVIDUALINFO();
 			StringBuilder fnSB;
 			switch(new FileInfo(archive).Extension.ToLower())
 			{
 				case ".lzh":
-					unlha = ArchiveApi.UnlhaOpenArchive(IntPtr.Zero, archive, 0);
-					if(ArchiveApi.UnlhaFindFirst(unlha, "*.*", ref fData) == 0)
+					hArc = ArchiveApi.UnlhaOpenArchive(IntPtr.Zero, archive, 0);
+					if(ArchiveApi.UnlhaFindFirst(hArc, "*.*", ref fData) == 0)
 					{
 						do
 						{
 							fnSB = new StringBuilder(256);
-							ArchiveApi.UnlhaGetFileName(unlha, fnSB, 256);
+							ArchiveApi.UnlhaGetFileName(hArc, fnSB, 256);
 							addArcEntry(fnSB.ToString(), fData.dwOriginalSize, files, sizes);
-						}while(ArchiveApi.UnlhaFindNext(unlha, ref fData) == 0);
-						ArchiveApi.UnlhaCloseArchive(unlha);
+						}while(ArchiveApi.UnlhaFindNext(hArc, ref fData) == 0);
+						ArchiveApi.UnlhaCloseArchive(hArc);
 					}
 					break;
 				case ".zip":
-					unlha = ArchiveApi.UnZipOpenArchive(IntPtr.Zero, archive, 0);
-					if(ArchiveApi.UnZipFindFirst(unlha, "*.*", ref fData) == 0)
+					hArc = ArchiveApi.UnZipOpenArchive(IntPtr.Zero, archive, 0);
+					if(ArchiveApi.UnZipFindFirst(hArc, "*.*", ref fData) == 0)
 					{
 						do
 						{
 							fnSB = new StringBuilder(256);
-							ArchiveApi.UnZipGetFileName(unlha, fnSB, 256);
+							ArchiveApi.UnZipGetFileName(hArc, fnSB, 256);
 							addArcEntry(fnSB.ToString(), fData.dwOriginalSize, files, sizes);
-						}while(ArchiveApi.UnZipFindNext(unlha, ref fData) != -1);
-						ArchiveApi.UnZipCloseArchive(unlha);
+						}while(ArchiveApi.UnZipFindNext(hArc, ref fData) != -1);
+						ArchiveApi.UnZipCloseArchive(hArc);
 					}
 					break;
 				case ".rar":
-					unlha = ArchiveApi.UnrarOpenArchive(IntPtr.Zero, archive, 0);
-					if(ArchiveApi.UnrarFindFirst(unlha, "*.*", ref fData) == 0)
+					hArc = ArchiveApi.UnrarOpenArchive(IntPtr.Zero, archive, 0);
+					if(ArchiveApi.UnrarFindFirst(hArc, "*.*", ref fData) == 0)
 					{
 						do
 						{
 							fnSB = new StringBuilder(256);
-							ArchiveApi.UnrarGetFileName(unlha, fnSB, 256);
+							ArchiveApi.UnrarGetFileName(hArc, fnSB, 256);
 							addArcEntry(fnSB.ToString(), fData.dwOriginalSize, files, sizes);
-						}while(ArchiveApi.UnrarFindNext(unlha, ref fData) == 0);
-						ArchiveApi.UnrarCloseArchive(unlha);
+						}while(ArchiveApi.UnrarFindNext(hArc, ref fData) == 0);
+						ArchiveApi.UnrarCloseArchive(hArc);
 					}
 					break;
 			}
