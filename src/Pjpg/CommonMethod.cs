@@ -182,38 +182,36 @@ namespace Pjpg
 
 			if(info.Exists)
 			{
-				unsafe{
-					try
+				try
+				{
+					System.Text.StringBuilder buff = new System.Text.StringBuilder(256);
+					Directory.CreateDirectory(dir);
+					switch(info.Extension.ToLower())
 					{
-						System.Text.StringBuilder buff = new System.Text.StringBuilder(256);
-						Directory.CreateDirectory(@dir);
-						switch(info.Extension.ToLower())
-						{
-							case ".lzh":
-								// Returns null instead of waiting while Unlha is already running.
-								if(!ArchiveApi.UnlhaGetRunning())
-								{
-									string arcCmd = "x -c -f1 -n -r0 \"" + path + "\" \"" + dir + "\\\" \"" + file + @"""";
-									ArchiveApi.UnlhaSetCursorMode(false);
-									if(ArchiveApi.Unlha(IntPtr.Zero, arcCmd, buff, 256) != 0) return null;
-								}
-								else
-								{
-									return null;
-								}
-								break;
-							case ".rar":
-								string arcCmd1 = "-x -o -q \"" + path + "\" \"" + dir + "\\\" \"" + file + @"""";
-								if(ArchiveApi.Unrar(IntPtr.Zero, arcCmd1, buff, 256) != 0) return null;
-								break;
-							default:
+						case ".lzh":
+							// Returns null instead of waiting while Unlha is already running.
+							if(!ArchiveApi.UnlhaGetRunning())
+							{
+								string arcCmd = "x -c -f1 -n -r0 \"" + path + "\" \"" + dir + "\\\" \"" + file + @"""";
+								ArchiveApi.UnlhaSetCursorMode(false);
+								if(ArchiveApi.Unlha(IntPtr.Zero, arcCmd, buff, 256) != 0) return null;
+							}
+							else
+							{
 								return null;
-						}
+							}
+							break;
+						case ".rar":
+							string arcCmd1 = "-x -o -q \"" + path + "\" \"" + dir + "\\\" \"" + file + @"""";
+							if(ArchiveApi.Unrar(IntPtr.Zero, arcCmd1, buff, 256) != 0) return null;
+							break;
+						default:
+							return null;
 					}
-					catch
-					{
-						return null;
-					}
+				}
+				catch
+				{
+					return null;
 				}
 			}
 			else

@@ -1737,7 +1737,7 @@ namespace Pjpg
 					if(File.Exists(args[0]))
 					{
 						//--- ファイルの場合 ---
-						FileInfo fInfo = new FileInfo(args[0].ToString());
+						FileInfo fInfo = new FileInfo(args[0]);
 						if(Regex.IsMatch(fInfo.Extension.ToLower(), CommonMethod.matchFileExt))
 						{
 							//--- 画像ファイルの場合 ---
@@ -2260,7 +2260,7 @@ namespace Pjpg
 									{
 										ListViewItem li = new ListViewItem(fnSB.ToString());
 										li.SubItems.Add(CommonMethod.fileSize_edit1(fData.dwOriginalSize));
-										DateTime dt = basicTime.AddSeconds(Convert.ToDouble(ArchiveApi.UnlhaGetWriteTime(hArc)));
+										DateTime dt = basicTime.AddSeconds(ArchiveApi.UnlhaGetWriteTime(hArc));
 										li.SubItems.Add(dt.ToString("yyyy/MM/dd HH:mm"));
 										listView1.Items.Add(li);
 									}
@@ -2282,7 +2282,7 @@ namespace Pjpg
 									{
 										ListViewItem li = new ListViewItem(fnSB.ToString());
 										li.SubItems.Add(CommonMethod.fileSize_edit1(fData.dwOriginalSize));
-										DateTime dt = basicTime.AddSeconds(Convert.ToDouble(ArchiveApi.UnZipGetWriteTime(hArc)));
+										DateTime dt = basicTime.AddSeconds(ArchiveApi.UnZipGetWriteTime(hArc));
 										li.SubItems.Add(dt.ToString("yyyy/MM/dd HH:mm"));
 										listView1.Items.Add(li);
 									}
@@ -2418,12 +2418,12 @@ namespace Pjpg
 			//--- ツリービューの作成 ---
 			treeView1.Nodes.Clear();
 			treeView1.Nodes.Add("デスクトップ");
-			treeView1.Nodes[0].Tag = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory).ToString();
+			treeView1.Nodes[0].Tag = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 			treeView1.SelectedNode = treeView1.Nodes[0];
 			treeView1.Nodes[0].Nodes.Add("マイ ドキュメント");
 			treeView1.Nodes[0].Nodes[0].ImageIndex = (int)ImgList.MyDocument;
 			treeView1.Nodes[0].Nodes[0].SelectedImageIndex = (int)ImgList.MyDocument;
-			treeView1.Nodes[0].Nodes[0].Tag = Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString();
+			treeView1.Nodes[0].Nodes[0].Tag = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 			treeView1.Nodes[0].Nodes[0].Nodes.Add("dummyfebruary");
 			treeView1.Nodes[0].Nodes.Add("マイ コンピュータ");
 			treeView1.Nodes[0].Nodes[1].Tag = "";
@@ -2438,7 +2438,7 @@ namespace Pjpg
 				try
 				{
 					TreeNode node = treeView1.Nodes[0].Nodes[1].Nodes.Add(hd.Replace("\\", ""));
-					node.Tag = hd.ToString();
+					node.Tag = hd;
 					// Win32_LogicalDisk DriveType values are 2 for removable, 4 for network, 5 for
 					// CD and 6 for RAM disk. Every other value is shown as a local disk. Removable
 					// drives named A: or B: are shown as floppies.
@@ -2547,11 +2547,11 @@ namespace Pjpg
 					pbPV.Top = (pnlPV.Height - i1) / 2;
 					pbPV.Left = (pnlPV.Width - i2) / 2;
 				}
-				else if(((decimal)pnlPV.Height / (decimal)i1) < ((decimal)pnlPV.Width / (decimal)i2))
+				else if(((decimal)pnlPV.Height / i1) < ((decimal)pnlPV.Width / i2))
 				{
 					//--- パネルの縦サイズを基準にする場合 ---
 					pbPV.Height = pnlPV.Height;
-					decimal d1 = (decimal)pnlPV.Height / (decimal)i1 * (decimal)i2;
+					decimal d1 = (decimal)pnlPV.Height / i1 * i2;
 					pbPV.Width = (int)d1;
 					pbPV.Top = 0;
 					pbPV.Left = (pnlPV.Width - (int)d1) / 2;
@@ -2560,7 +2560,7 @@ namespace Pjpg
 				{
 					//--- パネルの横サイズを基準にする場合 ---
 					pbPV.Width = pnlPV.Width;
-					decimal d1 = (decimal)pnlPV.Width / (decimal)i2 * (decimal)i1;
+					decimal d1 = (decimal)pnlPV.Width / i2 * i1;
 					pbPV.Height = (int)d1;
 					pbPV.Left = 0;
 					pbPV.Top = (pnlPV.Height - (int)d1) / 2;
@@ -2655,7 +2655,6 @@ namespace Pjpg
 
 		private void treeView1_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			TreeNode dropNode = new TreeNode();
 			// Screen coordinates are turned into tree coordinates by hand. The folder label
 			// height, and the toolbar height when the toolbar is visible, are subtracted because
 			// the tree sits below them inside the form.
@@ -2664,7 +2663,7 @@ namespace Pjpg
 			{
 				nPoint.Y = nPoint.Y - toolBar1.Height;
 			}
-			dropNode = treeView1.GetNodeAt(nPoint);
+			TreeNode dropNode = treeView1.GetNodeAt(nPoint);
 
 			//フォルダ以外はドロップできない
 			if(dropNode != null && Directory.Exists(dropNode.Tag.ToString()))
@@ -3156,8 +3155,7 @@ namespace Pjpg
 							return;
 						}
 
-						TreeNode node = new TreeNode();
-						node = treeView1.SelectedNode;
+						TreeNode node = treeView1.SelectedNode;
 
 						for(int i=0; i<node.Nodes.Count; i++)
 						{
@@ -4282,21 +4280,21 @@ namespace Pjpg
 						Bitmap bmp = new Bitmap(cf.option_ThumbnailSize, cf.option_ThumbnailSize);
 
 						//--- 画像のサイズを調整 ---
-						double bmpW = (double)cf.option_ThumbnailSize / (double)lp.bmp.Width;
-						double bmpH = (double)cf.option_ThumbnailSize / (double)lp.bmp.Height;
+						double bmpW = (double)cf.option_ThumbnailSize / lp.bmp.Width;
+						double bmpH = (double)cf.option_ThumbnailSize / lp.bmp.Height;
 						int w, h, ofsX, ofsY;
 						if(bmpW <= bmpH)
 						{
 							//横に合わせる
 							w = cf.option_ThumbnailSize;
-							h = (int)((double)cf.option_ThumbnailSize * (bmpW / bmpH));
+							h = (int)(cf.option_ThumbnailSize * (bmpW / bmpH));
 							ofsY = (w - h) / 2;
 							ofsX = 0;
 						}
 						else
 						{
 							//縦に合わせる
-							w = (int)((double)cf.option_ThumbnailSize * (bmpH / bmpW));
+							w = (int)(cf.option_ThumbnailSize * (bmpH / bmpW));
 							h = cf.option_ThumbnailSize;
 							ofsY = 0;
 							ofsX = (h - w) / 2;
@@ -4547,8 +4545,7 @@ namespace Pjpg
 					return;
 				}
 
-				TreeNode node = new TreeNode();
-				node = tv_ContextNode;
+				TreeNode node = tv_ContextNode;
 
 				for(int i=0; i<node.Nodes.Count; i++)
 				{
@@ -4642,7 +4639,7 @@ namespace Pjpg
 		{
 			try
 			{
-				TreeNode nd = new TreeNode();
+				TreeNode nd;
 				string dstPath = dstNode.Tag.ToString();
 				string srcPath = srcNode.Tag.ToString();
 
